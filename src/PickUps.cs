@@ -1,0 +1,40 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class PickUps : MonoBehaviour {
+	public GameObject pickUp;
+	public float spawnTime;
+	public float endTime;
+	public Transform[] spawnPoints;
+	public static int totalPickUps;
+	public GameObject parent;
+	private GameObject newPickUp;
+	void Update () {
+	}
+	public void Restart(){
+		Application.LoadLevel (0);
+	}
+
+	void Start(){
+		totalPickUps = 0;
+		// The first spawn happens immediately, then one every spawnTime seconds.
+		InvokeRepeating ("Spawn", 0, spawnTime);
+	}
+
+	void Spawn(){
+		Vector3 newV = new Vector3 (Random.Range (0, 360), 0, Random.Range (0, 360));
+		int newPos = Random.Range (0, spawnPoints.Length);
+		// At most 5 pickups counted. Each spawn schedules one EndPickUp after endTime that
+		// decrements the count.
+		if (totalPickUps < 5) {
+			totalPickUps++;
+			newPickUp=Instantiate (pickUp, spawnPoints [newPos].position, Quaternion.Euler (0, Random.Range (0, 360), 0));
+			Invoke ("EndPickUp", endTime);
+		}
+	}
+
+	public void EndPickUp(){
+			totalPickUps--;
+			Destroy (newPickUp);
+	}
+}
