@@ -72,7 +72,7 @@ public class UIManager : MonoBehaviour
     {
         get
         { 
-            return PlayerPrefs.GetInt("_vehicleSelected", 0);
+            return PlayerPrefs.GetInt("VehicleNo", 0);
         }
     }
 

@@ -45,6 +45,7 @@ public class VehicleSelection : MonoBehaviour {
 	{
 		ShowSelectedVehicle();
 		if (vehicles [0] != null) {
+			vehicles [0].transform.parent.gameObject.SetActive (false);
 		}
 	}
 
@@ -184,7 +185,9 @@ public class VehicleSelection : MonoBehaviour {
 
 		for(int i=0;i<vehicles.Length;i++){
 			if (selectedVehicle == i) {
+				vehicles [i].SetActive (true);
 			} else {
+				vehicles [i].SetActive (false);
 			}
 		}
 	}
