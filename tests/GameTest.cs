@@ -16,6 +16,7 @@ public abstract class GameTest : IDisposable
 		PlayerPrefs.DeleteAll ();
 		IAP.SetPaid (false);
 		ConsoliAds.Instance.hideAds = false;
+		while (MobileNativeRateUs.Answer (MNDialogResult.REMIND)) { }
 		Program.Start ();
 	}
 
@@ -52,6 +53,13 @@ public abstract class GameTest : IDisposable
 	protected static int Int (string key) { return PlayerPrefs.GetInt (key); }
 
 	protected static bool Shown (string name) { return Scenes.Shown.Any (g => g != null && g.name == name && g.activeInHierarchy); }
+
+	/// <summary>Which vehicles of the menu scene are shown.</summary>
+	protected static bool[] Vehicles ()
+	{
+		Transform repo = GameObject.FindWithTag ("VehiclesRepo").transform;
+		return Enumerable.Range (0, repo.childCount).Select (i => repo.GetChild (i).gameObject.activeSelf).ToArray ();
+	}
 
 	protected static GameObject[] Tagged (string tag) { return GameObject.FindGameObjectsWithTag (tag); }
 
