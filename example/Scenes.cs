@@ -153,7 +153,7 @@ public static class Scenes
 		ground.transform.position = new Vector3 (0f, -1000f, 0f);
 		ground.radius = 1000f;
 
-		GameObject bullet = Projectile ("BullerPlayer", 40f), rocket = Projectile ("Rocket", 25f), enemyBullet = Projectile ("Bullet", 30f);
+		GameObject bullet = Shot ("BullerPlayer", 40f), rocket = Shot ("Rocket", 25f), enemyBullet = Shot ("Bullet", 30f);
 		PlayerSelection selection = Make ("PlayerSelection").AddComponent<PlayerSelection> ();
 		selection.inst = Make ("RobotStart", selection.gameObject).transform;
 		selection.players = new GameObject[3];
@@ -196,7 +196,7 @@ public static class Scenes
 		camera.AddComponent<SmoothFollow> ();
 	}
 
-	static GameObject Projectile (string tag, float speed)
+	static GameObject Shot (string tag, float speed)
 	{
 		GameObject shot = Host.Prefab (Make (tag, null, tag));
 		shot.AddComponent<Collider> ().radius = 0.2f;
