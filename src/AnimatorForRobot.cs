@@ -212,7 +212,7 @@ public class AnimatorForRobot : MonoBehaviour
 	}
 
 	IEnumerator CheckDead(){			
-		if(health<=0|| power<=0)
+		if(!isDead && (health<=0|| power<=0))
 		{
 			// Set before the waits so hits and movement stop during the death sequence.
 			isDead=true;

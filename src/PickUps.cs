@@ -1,5 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
+using System.Collections.Generic;
 
 public class PickUps : MonoBehaviour {
 	public GameObject pickUp;
@@ -8,7 +9,7 @@ public class PickUps : MonoBehaviour {
 	public Transform[] spawnPoints;
 	public static int totalPickUps;
 	public GameObject parent;
-	private GameObject newPickUp;
+	private Queue<GameObject> newPickUps = new Queue<GameObject> ();
 	void Update () {
 	}
 	public void Restart(){
@@ -25,16 +26,16 @@ public class PickUps : MonoBehaviour {
 		Vector3 newV = new Vector3 (Random.Range (0, 360), 0, Random.Range (0, 360));
 		int newPos = Random.Range (0, spawnPoints.Length);
 		// At most 5 pickups counted. Each spawn schedules one EndPickUp after endTime that
-		// decrements the count.
+		// decrements the count and destroys the oldest pickup, the one whose time is up.
 		if (totalPickUps < 5) {
 			totalPickUps++;
-			newPickUp=Instantiate (pickUp, spawnPoints [newPos].position, Quaternion.Euler (0, Random.Range (0, 360), 0));
+			newPickUps.Enqueue (Instantiate (pickUp, spawnPoints [newPos].position, Quaternion.Euler (0, Random.Range (0, 360), 0)));
 			Invoke ("EndPickUp", endTime);
 		}
 	}
 
 	public void EndPickUp(){
 			totalPickUps--;
-			Destroy (newPickUp);
+			Destroy (newPickUps.Dequeue ());
 	}
 }

@@ -27,8 +27,8 @@ public class PlayerAI : MonoBehaviour {
 		} else {
 			// Compares stick X with rotation.y, the quaternion component, which is not an angle in
 			// degrees.
-			if (x <= player.transform.rotation.y - offsetRotation) {
-				if (x >= player.transform.rotation.y + offsetRotation) {
+			if (x >= player.transform.rotation.y - offsetRotation) {
+				if (x <= player.transform.rotation.y + offsetRotation) {
 					player.transform.Translate (0, 0, 5 * Time.deltaTime);
 					anim.SetBool ("Walk", true);
 

@@ -536,10 +536,10 @@ public class UIManager : MonoBehaviour
     public void OnMainMenuPlayNextClicked()
     {
         GameObject.FindWithTag("MainCamera").GetComponent<AudioSource>().PlayOneShot(btnPress);
+        PlayerPrefs.SetInt("VehicleNo", 0);
         mainMenu.SetActive(false);
         vehiclSelectionMenu.SetActive(true);
         GameObject.FindWithTag("MainCamera").GetComponent<VehicleCamera>().enabled =true;
-        PlayerPrefs.SetInt("VehicleNo", 0);
         ConsoliAds.Instance.ShowAd(0);
     }
 
@@ -597,6 +597,8 @@ public class UIManager : MonoBehaviour
         GameObject.FindWithTag("MainCamera").GetComponent<AudioSource>().PlayOneShot(btnPress);
         if (ConsoliAds.Instance.IsAdAvailable(1))
         {
+            ConsoliAds.onRewardedVideoAdCompletedEvent -= RewardShields;
+            ConsoliAds.onRewardedVideoAdCompletedEvent -= RewardCoins;
             ConsoliAds.onRewardedVideoAdCompletedEvent += RewardCoins;
             ConsoliAds.Instance.ShowAd(1);
         }
@@ -621,6 +623,8 @@ public class UIManager : MonoBehaviour
         GameObject.FindWithTag("MainCamera").GetComponent<AudioSource>().PlayOneShot(btnPress);
         if (ConsoliAds.Instance.IsAdAvailable(1))
         {
+            ConsoliAds.onRewardedVideoAdCompletedEvent -= RewardCoins;
+            ConsoliAds.onRewardedVideoAdCompletedEvent -= RewardShields;
             ConsoliAds.onRewardedVideoAdCompletedEvent += RewardShields;
             ConsoliAds.Instance.ShowAd(1);
         }

@@ -27,14 +27,16 @@ public class VehicleSelection : MonoBehaviour {
 
 	void Start()
 	{
-		// The selection always restarts at index 0 here and does not restore a saved "VehicleNo".
+		// The selection always restarts at index 0 here and saves it as "VehicleNo".
 		selectedVehicle = 0;
+		PlayerPrefs.SetInt ("VehicleNo", selectedVehicle);
 		 ShowSelectedVehicle ();
 
 	}
 
 	void OnEnable()
 	{
+		selectedVehicle = PlayerPrefs.GetInt ("VehicleNo");
 		ShowSelectedVehicle ();
 		if (vehicles [0] != null) {
 			vehicles [0].transform.parent.gameObject.SetActive (true);

@@ -1,5 +1,6 @@
 // Stand-in for the ConsoliAds ad mediation plug-in. No ad network is reached: it prints the ad it
-// would show. Placement 1 is the rewarded video, which plays to its end at once.
+// would show. Placement 1 is the rewarded video, which plays to its end at once, unless the user
+// closes it early.
 using System;
 using UnityEngine;
 
@@ -14,11 +15,16 @@ public class ConsoliAds
 	/// <summary>While set, only rewarded videos are shown.</summary>
 	public bool hideAds;
 
+	/// <summary>While set, the user closes each rewarded video before its end: nothing is paid.</summary>
+	public bool closeVideos;
+
 	public string moreFunURL = "https://example.com/more-games";
 
 	public void ShowAd (int sceneIndex)
 	{
-		if (sceneIndex == 1) {
+		if (sceneIndex == 1 && closeVideos) {
+			Debug.Log ("ConsoliAds: rewarded video closed early");
+		} else if (sceneIndex == 1) {
 			Debug.Log ("ConsoliAds: rewarded video played");
 			onRewardedVideoAdCompletedEvent?.Invoke ();
 		} else if (!hideAds) {

@@ -101,8 +101,11 @@ public class GamePlayTests : GameTest
 		PlayerPrefs.SetInt ("PlayerHealth0", 300);
 		Do ("wait:1.1");
 		Assert.True (AnimatorForRobot.isDead);
-		Do ("wait:2");
+		Do ("wait:0.2");
 		Assert.Equal ("Fall_back", Body.state);
+		// The next drain a second later does not start the fall again over a jump pressed meanwhile.
+		Do ("hold:Jump:0.1", "wait:1.6");
+		Assert.Equal ("Jump_simple", Body.state);
 		Assert.True (Shown ("LoseMenu"));
 		Assert.Equal (0f, Time.timeScale);
 	}
@@ -182,6 +185,13 @@ public class GamePlayTests : GameTest
 		PickUps.totalPickUps = 5;
 		Do ("wait:1");
 		Assert.Empty (Tagged ("PickUp"));
+		PickUps.totalPickUps = 0;
+		Get<PickUps> ("PowerPickUps").endTime = 8f;
+		Do ("wait:6");
+		GameObject first = Tagged ("PickUp") [0];
+		Do ("wait:8");
+		Assert.True (first == null);
+		Assert.Single (Tagged ("PickUp"));
 		Do ("PowerPickUps.Restart");
 		Assert.Equal ("UI_Scene", Host.SceneName);
 	}
@@ -294,11 +304,14 @@ public class PrefabTests : GameTest
 		PlayerAI ai = prefab.AddComponent<PlayerAI> ();
 		ai.player = body;
 		ai.anim = body.AddComponent<Animator> ();
+		ai.offsetRotation = 0.2f;
 		PlayerAI walker = Object.Instantiate (prefab, Vector3.zero, Quaternion.identity).GetComponent<PlayerAI> ();
 		Do ("axis:Horizontal:1", "wait:0.1");
 		Assert.True (walker.anim.GetBool ("Walk"));
 		Assert.Equal (6f, walker.player.transform.eulerAngles.y, 1);
-		Do ("axis:Horizontal:0", "hold:Jump:0.05");
+		Do ("axis:Horizontal:0", "axis:Vertical:1", "wait:0.1", "axis:Vertical:0");
+		Assert.Equal (0.5f, walker.player.transform.localPosition.magnitude, 1);
+		Do ("hold:Jump:0.05");
 		Assert.False (walker.anim.GetBool ("Walk"));
 		Assert.Equal ("Jump_simple", walker.anim.state);
 	}

@@ -15,7 +15,7 @@ public abstract class GameTest : IDisposable
 		Host.Reset ();
 		PlayerPrefs.DeleteAll ();
 		IAP.SetPaid (false);
-		ConsoliAds.Instance.hideAds = false;
+		ConsoliAds.Instance.hideAds = ConsoliAds.Instance.closeVideos = false;
 		while (MobileNativeRateUs.Answer (MNDialogResult.REMIND)) { }
 		Program.Start ();
 	}

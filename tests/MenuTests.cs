@@ -125,12 +125,14 @@ public class MenuTests : GameTest
 	[Fact]
 	public void BackFromVehicleSelectionHidesTheVehicles ()
 	{
-		string said = Output (Play, "UIManager.OnVehicleSelectionBackClicked");
+		string said = Output (Play, Next, "UIManager.OnVehicleSelectionBackClicked");
 		Assert.Equal (3, Int ("VehicleNo"));
 		Assert.True (Shown ("MainMenu"));
 		Assert.False (Shown ("VehicleSelection"));
 		Assert.Null (GameObject.FindWithTag ("VehiclesRepo"));
 		Assert.Equal (2, said.Split ("ad shown").Length - 1);
+		Do (Play);
+		Assert.Equal (new[] { true, false, false }, Vehicles ());
 	}
 
 	[Fact]

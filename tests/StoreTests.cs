@@ -187,6 +187,10 @@ public class StoreTests : GameTest
 	[Fact]
 	public void RewardedVideosPayOncePerVideo ()
 	{
+		ConsoliAds.Instance.closeVideos = true;
+		Do ("UIManager.OnMainMenuEarnCashClicked", "UIManager.OnShopEarnShieldClicked", "UIManager.OnShopEarnShieldClicked");
+		ConsoliAds.Instance.closeVideos = false;
+		Assert.Equal (2, Int ("Sheilds"));
 		Do ("UIManager.OnMainMenuEarnCashClicked");
 		Assert.Equal (50, Int ("TotalCoins"));
 		Do (Play, "UIManager.OnShopClicked", "UIManager.OnShopEarnShieldClicked");
