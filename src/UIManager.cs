@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.SceneManagement;
 using UnityEngine.Advertisements;
@@ -132,37 +131,33 @@ public class UIManager : MonoBehaviour
             PlayerPrefs.SetInt("Check", 1);
 
 
-            for (int i = 0; i < 3; i++)
-            {
-                PlayerPrefs.SetFloat("FireRate" + 0, fireRate[0]);
-                PlayerPrefs.SetFloat("FireRate" + 1, fireRate[3]);
-                PlayerPrefs.SetFloat("FireRate" + 2, fireRate[6]);
+            PlayerPrefs.SetFloat("FireRate" + 0, fireRate[0]);
+            PlayerPrefs.SetFloat("FireRate" + 1, fireRate[3]);
+            PlayerPrefs.SetFloat("FireRate" + 2, fireRate[6]);
 
-                PlayerPrefs.SetInt("MissileNum" + 0, missileNo[0]);
-                PlayerPrefs.SetInt("MissileNum" + 1, missileNo[3]);
-                PlayerPrefs.SetInt("MissileNum" + 2, missileNo[6]);
+            PlayerPrefs.SetInt("MissileNum" + 0, missileNo[0]);
+            PlayerPrefs.SetInt("MissileNum" + 1, missileNo[3]);
+            PlayerPrefs.SetInt("MissileNum" + 2, missileNo[6]);
 
-                PlayerPrefs.SetInt("BulletDamage" + 0, bulletDamage[0]);
-                PlayerPrefs.SetInt("BulletDamage" + 1, bulletDamage[3]);
-                PlayerPrefs.SetInt("BulletDamage" + 2, bulletDamage[6]);
+            PlayerPrefs.SetInt("BulletDamage" + 0, bulletDamage[0]);
+            PlayerPrefs.SetInt("BulletDamage" + 1, bulletDamage[3]);
+            PlayerPrefs.SetInt("BulletDamage" + 2, bulletDamage[6]);
 
-                PlayerPrefs.SetInt("MissileDamage" + 0, missileDamage[0]);
-                PlayerPrefs.SetInt("MissileDamage" + 1, missileDamage[3]);
-                PlayerPrefs.SetInt("MissileDamage" + 2, missileDamage[6]);
+            PlayerPrefs.SetInt("MissileDamage" + 0, missileDamage[0]);
+            PlayerPrefs.SetInt("MissileDamage" + 1, missileDamage[3]);
+            PlayerPrefs.SetInt("MissileDamage" + 2, missileDamage[6]);
 
-                PlayerPrefs.SetInt("PlayerHealth" + 0, playerHealth[0]);
-                PlayerPrefs.SetInt("PlayerHealth" + 1, playerHealth[3]);
-                PlayerPrefs.SetInt("PlayerHealth" + 2, playerHealth[6]);
+            PlayerPrefs.SetInt("PlayerHealth" + 0, playerHealth[0]);
+            PlayerPrefs.SetInt("PlayerHealth" + 1, playerHealth[3]);
+            PlayerPrefs.SetInt("PlayerHealth" + 2, playerHealth[6]);
 
-                PlayerPrefs.SetInt("FireRateCoins", 500);
-                PlayerPrefs.SetInt("MissileNumCoins", 500);
-                PlayerPrefs.SetInt("BulletDamageCoins", 500);
-                PlayerPrefs.SetInt("MissileDamageCoins", 500);
-                PlayerPrefs.SetInt("PlayerHealthCoins", 500);
+            PlayerPrefs.SetInt("FireRateCoins", 500);
+            PlayerPrefs.SetInt("MissileNumCoins", 500);
+            PlayerPrefs.SetInt("BulletDamageCoins", 500);
+            PlayerPrefs.SetInt("MissileDamageCoins", 500);
+            PlayerPrefs.SetInt("PlayerHealthCoins", 500);
 
-                PlayerPrefs.SetInt("Sheilds", 2);
-
-            }
+            PlayerPrefs.SetInt("Sheilds", 2);
         }
         Starter();
     }
@@ -178,8 +173,6 @@ public class UIManager : MonoBehaviour
     }
     public void OnFireRate()
     {
-        int _totalCoins = PlayerPrefs.GetInt("TotalCoins");
-        int _reqCoins = PlayerPrefs.GetInt("FireRateCoins");
         if ((currentPlayer == 1 && PlayerPrefs.GetInt("buy1", 0) == 1) || (currentPlayer == 2 && PlayerPrefs.GetInt("buy2", 0) == 1) || currentPlayer == 0)
         {
             if (PlayerPrefs.GetInt("TotalCoins") >= PlayerPrefs.GetInt("FireRateCoins"))
@@ -408,13 +401,13 @@ public class UIManager : MonoBehaviour
 
         fireRateImg.fillAmount = 1f - PlayerPrefs.GetFloat("FireRate" + currentPlayer);
 
-        missileNoImg.fillAmount = (float)PlayerPrefs.GetInt("MissileNum" + currentPlayer) / (float)missileNo[8];
+        missileNoImg.fillAmount = (float)PlayerPrefs.GetInt("MissileNum" + currentPlayer) / missileNo[8];
 
-        bulletDamageImg.fillAmount = (float)PlayerPrefs.GetInt("BulletDamage" + currentPlayer) / (float)bulletDamage[8];
+        bulletDamageImg.fillAmount = (float)PlayerPrefs.GetInt("BulletDamage" + currentPlayer) / bulletDamage[8];
 
-        missileDamageImg.fillAmount = (float)PlayerPrefs.GetInt("MissileDamage" + currentPlayer) / (float)missileDamage[8];
+        missileDamageImg.fillAmount = (float)PlayerPrefs.GetInt("MissileDamage" + currentPlayer) / missileDamage[8];
 
-        playerHealthImg.fillAmount = 1f - (float)PlayerPrefs.GetInt("PlayerHealth" + currentPlayer) / (float)playerHealth[0];
+        playerHealthImg.fillAmount = 1f - (float)PlayerPrefs.GetInt("PlayerHealth" + currentPlayer) / playerHealth[0];
 
         frTxt.text = PlayerPrefs.GetInt("FireRateCoins", 0).ToString();
 
