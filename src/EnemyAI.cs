@@ -12,13 +12,12 @@ public class EnemyAI : MonoBehaviour {
 		Loader.Hide ();	
 		// The result includes parent's own Transform, so the parent position is also a spawn
 		// point.
-		spawnPoints=parent.GetComponentsInChildren<Transform>() as Transform[];
+		spawnPoints=parent.GetComponentsInChildren<Transform>();
 		totalEnemies = 0;
 		InvokeRepeating ("Spawn", 3, spawnTime);
 	}
 
 	void Spawn(){
-		Vector3 newV = new Vector3 (Random.Range (0, 360), 0, Random.Range (0, 360));
 		int newPos = Random.Range (0, spawnPoints.Length);
 		// At most 10 alive at once. Enemy decrements the count on death.
 		if (totalEnemies < 10) {

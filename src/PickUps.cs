@@ -23,7 +23,6 @@ public class PickUps : MonoBehaviour {
 	}
 
 	void Spawn(){
-		Vector3 newV = new Vector3 (Random.Range (0, 360), 0, Random.Range (0, 360));
 		int newPos = Random.Range (0, spawnPoints.Length);
 		// At most 5 pickups counted. Each spawn schedules one EndPickUp after endTime that
 		// decrements the count and destroys the oldest pickup, the one whose time is up.
