@@ -104,8 +104,7 @@ public class IAPManager : MonoBehaviour {
 	// CALLBACKS
 	public void OnProductRequestSuccess(Product[] prods) {
 		// The list is built from the Android product configuration, not from the prods argument.
-		List<ProductDescription> products = null;
-		products = iap.androidProducts;
+		List<ProductDescription> products = iap.androidProducts;
 
 		// Replaced on each successful request, so earlier references keep the old list.
 		allProducts = new List<IAPPackage> ();

@@ -99,7 +99,7 @@ public class VehicleSelection : MonoBehaviour {
 			Transform t = obj.transform;
 			vehicles = new GameObject[t.childCount];
 			for (int i = 0; i < vehicles.Length; i++) {
-				vehicles [i] = t.transform.GetChild (i).gameObject;
+				vehicles [i] = t.GetChild (i).gameObject;
 			}
 		}
 	}
