@@ -87,9 +87,9 @@ public class AnimatorForRobot : MonoBehaviour
 			player.GetComponent<Animator>().Play("Jump_simple");
 		}
 
-		float damage=ETCInput.GetAxis ("HorizontalRotation");
-		if (damage != 0) {
-			pla.transform.Rotate (0, damage, 0);
+		float rotation=ETCInput.GetAxis ("HorizontalRotation");
+		if (rotation != 0) {
+			pla.transform.Rotate (0, rotation, 0);
 			offsetForShoulder = pla.transform.localEulerAngles.y;
 		}
 	

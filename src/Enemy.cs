@@ -14,7 +14,7 @@ public class Enemy: MonoBehaviour {
 	private float rotationTime=7f;
 	private float rotationY;
 	private float distance;
-	private float minDisEnemeis;
+	private float minDisEnemies;
 	public GameObject player;
 	private int count;
 	private Vector3 forward;
@@ -57,7 +57,7 @@ public class Enemy: MonoBehaviour {
 		health = 100;
 		wpn = GetComponent<HWRWeaponSystem.WeaponController> ();
 		flagForInvoke = true;
-		minDisEnemeis = 25;
+		minDisEnemies = 25;
 		curPlayer = PlayerPrefs.GetInt ("VehicleNo");
 		// Damage depends on the upgrade level of the selected vehicle. A missing key gives 0, so
 		// hits then cost no health.
@@ -124,8 +124,8 @@ public class Enemy: MonoBehaviour {
 		totalEnemies = GameObject.FindGameObjectsWithTag ("Enemy");
 		for (int i = 0; i < totalEnemies.Length; i++) {
 			float d = Vector3.Distance (transform.position, totalEnemies [i].transform.position);
-			if (d < minDisEnemeis) {
-				minDisEnemeis = d;
+			if (d < minDisEnemies) {
+				minDisEnemies = d;
 			}
 		}
 	}
